@@ -40,7 +40,15 @@ namespace UnityEngine.UI
         {
             readonly List<Action> listeners = new List<Action>();
             public void AddListener(Action call) => listeners.Add(call);
-            public void Invoke() { foreach (var call in listeners.ToArray()) call(); }
+            /// <summary>Runs each listener; an exception is logged and the others still run, as in Unity.</summary>
+            public void Invoke()
+            {
+                foreach (var call in listeners.ToArray())
+                {
+                    try { call(); }
+                    catch (Exception e) { Debug.LogError(e.ToString()); }
+                }
+            }
         }
     }
 }
