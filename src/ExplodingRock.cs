@@ -9,5 +9,6 @@ public class ExplodingRock : MonoBehaviour
     /// </summary>
     public void explode()
     {
+        Instantiate(explodingFX, transform.position, Quaternion.identity);
     }
 }

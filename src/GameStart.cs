@@ -69,6 +69,7 @@ public class GameStart : MonoBehaviour {
 		InputControl.Instance.kickLegs ();
 		InputControl.Instance.disableInput = false;
 		EnergyBarControl.Instance.gameStarted = true;
+		timeScript.gameStarted = true;
 		UIDisplayControl.Instance.startCounting();
 		charCollider.enabled = true;
 		playMusic ();

@@ -35,11 +35,13 @@ public class GameTimer : MonoBehaviour {
 	}
 
 	public void setInitTime(float time){
+		seconds = time;
 		updateTimeUI ();
 		resetTimer();
 	}
 
 	public void setNewLevelTime(){
+		seconds = nextLevelTime;
 		updateTimeUI();
 		resetTimer();
 	}
