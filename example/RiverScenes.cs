@@ -143,6 +143,8 @@ public static partial class Scenes
         tutorial.tutorialGrp = Ui("tutorialGrp", canvas);
         tutorial.strokeHintL = Hint("hintL", tutorial.tutorialGrp.transform, 270);
         tutorial.strokeHintR = Hint("hintR", tutorial.tutorialGrp.transform, 810);
+        tutorial.strokeHintL.anotherScript = tutorial.strokeHintR;
+        tutorial.strokeHintR.anotherScript = tutorial.strokeHintL;
         tutorial.circle01 = Ui("circle01", tutorial.tutorialGrp.transform);
         var messages = canvasObj.AddComponent<TutorialMessageDisplay>();
         messages.tutorialBG = Hidden(Ui("tutorialBG", canvas));
