@@ -122,7 +122,7 @@ public static partial class Scenes
         manager.AddComponent<EnergyBarControl>();
         var gameStart = manager.AddComponent<GameStart>();
         timer.TimeText = Label("timeText", kind == 3 ? Hidden(Ui("timerGrp", canvas)).transform : canvas);
-        timer.seconds = kind == 5 ? 9f : 0f;
+        timer.seconds = kind == 5 ? 7f : 0f;
         timer.timetoNeeded = 3;
         timer.timetoRefillTime = 2f;
         timer.pawTimer = Ui("pawTimer", canvas);
@@ -374,7 +374,7 @@ public static partial class Scenes
         level.coinObj.AddComponent<CoinAnimation>().rotateSpeed = 90f;
         level.timetoObj = Prefab("timeto", "timeto", 0.4f);
         level.powerUps = new[] { Prefab("powerUp01", "powerUp01", 0.6f), Prefab("powerUp02", "powerUp02", 0.6f), Prefab("powerUp03", "powerUp03", 0.6f) };
-        level.pawSpawnPos = new Vector3(0, 0, 0.5f);
+        level.pawSpawnPos = new Vector3(0, 0, 6f);
         level.bearPaw = Prefab("classicPaw", "bearPaw");
         Trigger(level.bearPaw, new Vector3(1f, 1f, 2f));
         level.bearPaw.AddComponent<BearPawCtrl>().swipeSpeed = 8f;

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static HostProcess;
@@ -8,8 +9,9 @@ public class JobTests
     const string NoTutorial = "click optionsBtn;click tutorialBtn;click optionsCloseBtn;";
     const string Strokes = "swipe 300 1200 300 600;wait 0.1;swipe 800 1200 800 600;wait 0.1;";
 
-    static float Z(string output, string name) =>
-        float.Parse(Regex.Matches(output, Regex.Escape(name) + @" \([-0-9.]+, [-0-9.]+, ([-0-9.]+)\)")[^1].Groups[1].Value);
+    /// <summary>The z of each "pos" line printed for an object.</summary>
+    static float[] Z(string output, string name) =>
+        Regex.Matches(output, Regex.Escape(name) + @" \([-0-9.]+, [-0-9.]+, ([-0-9.]+)\)").Select(m => float.Parse(m.Groups[1].Value)).ToArray();
 
     [Fact]
     public void MainMenuPanelsOpenAndCloseAndASavedHeadReplacesTheCharacter()
@@ -155,10 +157,137 @@ public class JobTests
         Assert.Equal("3", Shown(shows[1], "countdownText"));
         Assert.Equal("GO!", Shown(shows[2], "countdownText"));
         Assert.Equal("13", Shown(shows[3], "score"));
-        Assert.True(Z(shows[3], "MovingObjs_grp") < Z(shows[2], "MovingObjs_grp") - 1);
+        Assert.True(Z(shows[3], "MovingObjs_grp")[0] < Z(shows[2], "MovingObjs_grp")[0] - 1);
         Assert.Equal("15", Shown(shows[4], "score"));
         Assert.Contains("charOGrp (0.80, -0.05, 0.00) scale (1.00, 1.00, 1.00)\ncharOGrp (0.80, -0.05, 0.00) scale (1.00, 1.00, 1.00)\ncharOGrp (0.00, -0.05, 0.00)", output);
         Assert.Equal("1", Shown(shows[5], "comboText"));
         Assert.Equal("Perfect!", Shown(shows[5], "perfectStrokeLabel"));
+    }
+
+    [Fact]
+    public void EnergyDrainsFoodRefillsItAndEmptyEndsTheRun()
+    {
+        // The first food waits in the right lane; the same strokes in the middle lane miss it.
+        string fed = Run(NoTutorial + "scene 3;wait 3.5;swipe 200 900 900 900;" + Strokes + "wait 1.5;show;wait 11;show");
+        string unfed = Run(NoTutorial + "scene 3;wait 3.5;wait 0.4;" + Strokes + "wait 1.5;show");
+        var shows = fed.Split("scene ");
+        Assert.Equal("1.00", Shown(shows[1], "goal"));
+        Assert.Null(Shown(unfed, "goal"));
+        Assert.True(float.Parse(Shown(unfed, "energyBar")) < 0.8f);
+        Assert.True(float.Parse(Shown(shows[1], "energyBar")) > float.Parse(Shown(unfed, "energyBar")) + 0.05f);
+        Assert.Equal("1.00", Shown(shows[2], "fail"));
+        Assert.NotNull(Shown(shows[2], "finalScore"));
+    }
+
+    [Fact]
+    public void RocksPushBackAutoSwimRunsOutAndTheRockBreakerExplodesRocks()
+    {
+        string output = Run(NoTutorial + "scene 3;wait 3.5;" + Strokes + "wait 0.4;pos MovingObjs_grp;wait 0.4;pos MovingObjs_grp;show");
+        var z = Z(output, "MovingObjs_grp");
+        Assert.True(z[1] > z[0] + 0.5f, output);
+        Assert.Equal("1.00", Shown(output, "hitRock"));
+
+        output = Run(NoTutorial + "scene 5;wait 3.5;" + Strokes + Strokes + Strokes + "wait 1;pos MovingObjs_grp;wait 1;pos MovingObjs_grp;pos explosion(Clone);" +
+            "wait 4;pos MovingObjs_grp;wait 1;pos MovingObjs_grp;wait 1;pos explosion(Clone)");
+        z = Z(output, "MovingObjs_grp");
+        Assert.True(z[0] - z[1] > 5, output);
+        Assert.True(z[2] - z[3] < 2, output);
+        Assert.Contains("explosion(Clone) (0.00,", output);
+        Assert.Contains("unknown object explosion(Clone)", output);
+    }
+
+    const string RunEnded = NoTutorial + "scene 3;wait 3.5;" + Strokes + "wait 12;";
+
+    [Fact]
+    public void GameOverShowsTheScoreThenRestartsOrGoesToTheMenu()
+    {
+        string output = Run(RunEnded + "show;prefs;click restartBtn;wait 0.25;pos MovingObjs_grp;wait 0.75;show;wait 3;click mainMenuBtn;click restartBtn;wait 0.1;show");
+        var shows = output.Split("scene ");
+        string score = Shown(shows[1], "finalScore");
+        Assert.Equal("New Record!", Shown(shows[1], "newRecordLabel"));
+        Assert.Contains("1stScore=" + score, shows[1]);
+        Assert.Equal("3", Shown(shows[2], "countdownText"));
+        Assert.Equal("0", Shown(shows[2], "score"));
+        Assert.Null(Shown(shows[2], "finalScore"));
+        Assert.True(Z(shows[1], "MovingObjs_grp")[0] > -0.5f, output);
+        Assert.Contains("no button mainMenuBtn", shows[2]);
+        Assert.StartsWith("0 MainMenu", Run(RunEnded + "click mainMenuBtn;wait 0.2;show").Split("scene ")[1]);
+    }
+
+    [Fact]
+    public void RewardedAdAddsTheRunsPointsAndHidesItsButton()
+    {
+        string output = Run(RunEnded + "show;click adBtn;show;click adBtn;prefs");
+        var shows = output.Split("scene ");
+        string score = Shown(shows[1], "finalScore");
+        Assert.Equal(score, Shown(shows[2], "rewardPoints"));
+        Assert.Null(Shown(shows[2], "rewardMessage"));
+        Assert.Contains("no button adBtn", output);
+        Assert.Contains("coinTotal=" + score, output);
+    }
+
+    [Fact]
+    public void ShareSendsTheRunsScoreToTheShareSheet()
+    {
+        string output = Run(RunEnded + "show;click shareBtn");
+        Assert.Matches("Share sheet: I scored " + Shown(output, "finalScore") + " points", output);
+    }
+
+    [Fact]
+    public void TutorialStepsThroughEachMoveThenStartsTheGameOnce()
+    {
+        string output = Run("scene 3;wait 1;show;swipe 300 1200 300 600;wait 9.5;show;swipe 800 1200 800 600;wait 1.5;show;" +
+            "swipe 800 1200 800 600;wait 0.1;swipe 300 1200 300 600;wait 2;show;tap 540 900;wait 10.5;show;swipe 300 900 900 900;wait 21;show;prefs;" +
+            "scene 3;wait 1;show");
+        var shows = output.Split("scene ");
+        Assert.NotNull(Shown(shows[1], "tutorial01"));
+        Assert.Equal("----->", Shown(shows[1], "hintL"));
+        Assert.NotNull(Shown(shows[2], "tutorial03"));
+        Assert.NotNull(Shown(shows[3], "tutorial04"));
+        Assert.NotNull(Shown(shows[4], "tutorial05"));
+        Assert.NotNull(Shown(shows[5], "tutorial07"));
+        Assert.Equal("3", Shown(shows[6], "countdownText"));
+        Assert.Equal("0", Shown(shows[6], "score"));
+        Assert.Contains("tutorialDone=1", shows[6]);
+        Assert.Equal("3", Shown(shows[7], "countdownText"));
+        Assert.Null(Shown(shows[7], "tutorial01"));
+    }
+
+    [Fact]
+    public void GameScreenLabelsAndFontsFollowTheLanguage()
+    {
+        Assert.Equal("在左邊向下滑動，用左手划水。 [GenJyuuGothic-Light 72]", Shown(Run("click optionsBtn;click languageBtn;scene 3;show"), "tutorial01"));
+        Assert.Equal("左側を下にスワイプして左手でかこう。 [GenJyuuGothic-Light 72]", Shown(Run("scene 3;show", "Japanese"), "tutorial01"));
+        Assert.Equal("リスタート [KodomoRounded-Light 70]", Shown(Run(RunEnded + "show", "Japanese"), "restartLabel"));
+    }
+
+    [Fact]
+    public void ClassicRiverTimerPickupsCoinAndBearPaw()
+    {
+        string output = Run(NoTutorial + "scene 5;wait 4.5;show;wait 1.5;show;prefs;wait 7;show");
+        var shows = output.Split("scene ");
+        Assert.Equal("6.00", Shown(shows[1], "timeText"));
+        Assert.Equal("6.50", Shown(shows[2], "timeText"));
+        Assert.Equal("1", Shown(shows[2], "coinText"));
+        Assert.Contains("coinTotal=1", shows[2]);
+        Assert.Equal("0.00", Shown(shows[3], "timeText"));
+        Assert.Equal("1.00", Shown(shows[3], "fail"));
+
+        output = Run(NoTutorial + "scene 5;wait 3.5;swipe 900 900 200 900;" + Strokes + "wait 0.5;pos classicPaw(Clone);wait 2.5;show");
+        Assert.Contains("classicPaw(Clone) (", output);
+        Assert.NotNull(Shown(output, "finalScore"));
+        Assert.NotEqual("0.00", Shown(output, "timeText"));
+    }
+
+    [Fact]
+    public void PrototypeMetersLaneLeverAndFps()
+    {
+        string output = Run("scene 6;pos leftMeter;swipe 300 1600 300 400;pos leftMeter;swipe 900 900 200 900;pos protoSwimmer;" +
+            "drag leverL 150 300;pos leverL;drag leverL 150 900;pos leverL;wait 3;show");
+        var scales = Regex.Matches(output, @"leftMeter \(.*\) scale \(1.00, ([0-9.]+), 1.00\)");
+        Assert.True(float.Parse(scales[1].Groups[1].Value) > float.Parse(scales[0].Groups[1].Value), output);
+        Assert.Contains("protoSwimmer (1.00, 0.00, 0.00)", output);
+        Assert.Contains("leverL (150.00, 410.00, 0.00) scale (1.00, 1.00, 1.00)\nleverL (150.00, 410.00, 0.00)", output);
+        Assert.Contains("label 33.3 ms (30 fps)", output);
     }
 }
