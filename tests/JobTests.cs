@@ -25,9 +25,9 @@ public class JobTests
         Assert.DoesNotContain("score1", shows[3]);
         Assert.Equal("no button riverBtn\nno button creditsCloseBtn", shows[3].Substring(shows[3].IndexOf("no button")).Trim());
 
-        output = Run("click changeSkinBtn;click getPointsBtn;click nextHeadBtn;click buyHeadBtn;click confirmYesBtn;click backBtn;wait 0.1;pos skin001(Clone);pos menuCharacter");
+        output = Run("click changeSkinBtn;click getPointsBtn;click nextHeadBtn;click buyHeadBtn;click confirmYesBtn;click backBtn;wait 0.1;pos skin001(Clone);pos menuCharacter;swim");
         Assert.Contains("skin001(Clone) (", output);
-        Assert.Contains("unknown object menuCharacter", output);
+        Assert.Contains("unknown object menuCharacter\nunknown command swim", output);
     }
 
     [Fact]
