@@ -20,7 +20,6 @@ namespace UnityEngine
     {
         public string name;
         public float normalizedTime;
-        public bool IsName(string n) => name == n;
     }
 
     public class Animator : Behaviour
@@ -48,7 +47,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public void SetLayerWeight(int layer, float weight) => weights[layer] = weight;
 
         internal void Advance(float dt)
@@ -91,7 +89,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public float rate, startSpeed, forceX, forceY, forceZ;
+        public float rate, startSpeed, forceY, forceZ;
         public EmissionModule emission => new EmissionModule { system = this };
         public MainModule main => new MainModule { system = this };
         public ForceOverLifetimeModule forceOverLifetime => new ForceOverLifetimeModule { system = this };
@@ -117,7 +115,6 @@ namespace UnityEngine
         public struct ForceOverLifetimeModule
         {
             internal ParticleSystem system;
-            public MinMaxCurve x { get => system.forceX; set => system.forceX = value.constant; }
             public MinMaxCurve y { get => system.forceY; set => system.forceY = value.constant; }
             public MinMaxCurve z { get => system.forceZ; set => system.forceZ = value.constant; }
         }

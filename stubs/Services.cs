@@ -13,12 +13,10 @@ namespace UnityEngine
     {
         static readonly SortedDictionary<string, int> ints = new SortedDictionary<string, int>(StringComparer.Ordinal);
         public static IEnumerable<KeyValuePair<string, int>> All => ints.ToList();
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => ints.TryGetValue(key, out var v) ? v : defaultValue;
+        public static int GetInt(string key) => ints.TryGetValue(key, out var v) ? v : 0;
         public static void SetInt(string key, int value) => ints[key] = value;
         public static bool HasKey(string key) => ints.ContainsKey(key);
         public static void DeleteAll() => ints.Clear();
-        public static void Save() { }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -51,7 +49,7 @@ namespace UnityEngine
         public static float dpi { get; set; } = 420f;
     }
 
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsEditor, Android }
     public enum SystemLanguage { English, ChineseTraditional, Japanese, Korean, Unknown }
 
     public static class Application
