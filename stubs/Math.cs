@@ -168,9 +168,10 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random(0);
         public static void InitState(int seed) { rng = new System.Random(seed); }
-        public static float value => (float)rng.NextDouble();
+        /// <summary>From 0 to 1, both included, as in Unity.</summary>
+        public static float value => rng.Next() / (float)(int.MaxValue - 1);
         /// <summary>Includes max, as Unity's float Range does.</summary>
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + value * (max - min);
         /// <summary>Excludes max; returns min when max is not above it.</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
     }

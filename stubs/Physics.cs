@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics (Rigidbody, Collider, BoxCollider, Physics.Raycast): bodies move by
-// force, velocity and drag once a frame; box colliders send OnTriggerEnter and OnTriggerStay; rays
-// hit the colliders' world boxes.
+// force, velocity and drag once a frame; box colliders send OnTriggerEnter and OnTriggerStay when
+// they belong to different rigidbodies, as in Unity; rays hit the colliders' world boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
