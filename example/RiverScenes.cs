@@ -208,8 +208,10 @@ public static partial class Scenes
         bankCreator.numOfFlowers = 2;
         bankCreator.numOfStones = 2;
         var bank = Prefab("bank", "ground");
-        bank.AddComponent<BoxCollider>().center = new Vector3(0, 1.25f, 0);
-        bank.GetComponent<BoxCollider>().size = new Vector3(13f, 7.5f, 0.2f);
+        // Turned as the banks are, this box lies flat over the bank's land, clear of the lanes.
+        var ground = bank.AddComponent<BoxCollider>();
+        ground.center = new Vector3(0, 1.25f, 0);
+        ground.size = new Vector3(13f, 7.5f, 0.2f);
         bankCreator.bankPrefabs = new[] { bank };
         bankCreator.cliffPrefabs = new[] { Prefab("cliff") };
         var tree = Prefab("tree");
