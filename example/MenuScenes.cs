@@ -93,6 +93,7 @@ public static partial class Scenes
         options.restoreResultPanel = Ui("restoreResultPanel", canvas);
         options.restoreResult = Label("restoreResult", options.restoreResultPanel.transform);
         MenuBtn("restoreOkBtn", options.restoreResultPanel.transform, options.hideRestoreResultPanel);
+        canvas.gameObject.AddComponent<IAPController>().skinNames = new[] { "skinHead2", "skinTail2" };
         options.purchaseResultPanel = Ui("purchaseResultPanel", canvas);
         language.iapResult = Label("iapResultLabel", options.purchaseResultPanel.transform);
         MenuBtn("purchaseOkBtn", options.purchaseResultPanel.transform, options.hidePurchaseResultPanel);

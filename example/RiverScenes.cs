@@ -119,7 +119,13 @@ public static partial class Scenes
         // The game's managers: timer, energy and the countdown, then the tutorial.
         var manager = Obj("GameManager");
         var timer = manager.AddComponent<GameTimer>();
-        manager.AddComponent<EnergyBarControl>();
+        var energy = manager.AddComponent<EnergyBarControl>();
+        if (kind != 3)
+        {
+            // The modes and the classic river are timer runs: their energy never runs out and its bar is out of sight.
+            energy.energyLevel = Mathf.Infinity;
+            Hidden(ui.energyBar.gameObject);
+        }
         var gameStart = manager.AddComponent<GameStart>();
         timer.TimeText = Label("timeText", kind == 3 ? Hidden(Ui("timerGrp", canvas)).transform : canvas);
         timer.seconds = kind == 5 ? 7f : 0f;
@@ -422,7 +428,7 @@ public static partial class Scenes
         touch.strokeAnim = Obj("upperBody", swimmer.transform).AddComponent<Animator>();
         touch.lowerBody = Obj("lowerBody", swimmer.transform);
         touch.kickAnim = touch.lowerBody.AddComponent<Animator>();
-        touch.movingGrp = swimmer;
+        touch.movingGrp = moving;
         var canvas = Ui("ProtoCanvas", null).transform;
         touch.leftEnergyMeter = (RectTransform)Ui("leftMeter", canvas, 100, 400).transform;
         touch.rightEnergyMeter = (RectTransform)Ui("rightMeter", canvas, 980, 400).transform;

@@ -263,8 +263,7 @@ public class CharMenu : MonoBehaviour {
         bool startBtnInteractable;
 
         // Both pieces at default can always start; otherwise both keys must be 1, giving a sum
-        // above 1. A default piece whose key is still 0 blocks start when the other piece is
-        // unlocked.
+        // above 1.
         if (mHeadIdx == 0 && mButtIdx == 0)
         {
             startBtnInteractable = true;

@@ -15,14 +15,14 @@ public class CheckSkinUnlock : MonoBehaviour {
     public float iapPrice;
 
     /// <summary>
-    /// Creates the key at 0 the first time; after that it raises the saved value up to the
-    /// inspector state but never lowers it.
+    /// Creates the key at the inspector state the first time; after that it raises the saved
+    /// value up to the inspector state but never lowers it.
     /// </summary>
     void Awake()
     {
         if (!PlayerPrefs.HasKey(keyName))
         {
-            PlayerPrefs.SetInt(keyName, 0);           
+            PlayerPrefs.SetInt(keyName, state);           
         }
         else
         {

@@ -21,7 +21,7 @@ public class GameTimer : MonoBehaviour {
 
 
 	void Update () {
-		// Counting stops once seconds is clamped to 0, so gameOver fires only once per run.
+		// gameOver clears gameStarted, so it fires only once per run.
 		if (gameStarted && seconds > 0) {
 			seconds -= Time.deltaTime;
 			// The clamp keeps the display at 0.00 instead of a negative value.
@@ -61,6 +61,7 @@ public class GameTimer : MonoBehaviour {
 	public void gameOver(){
 		UIDisplayControl.Instance.showGameOverUI ();
 		InputControl.Instance.endGame();
+		gameStarted = false;
 	}
 
 	void updateTimeUI(){

@@ -117,7 +117,7 @@ public class JobTests
         Assert.Contains("skinHead1=0", output);
         Assert.DoesNotContain("coinTotal", output);
 
-        output = Run("click changeSkinBtn;click getPointsBtn;click nextHeadBtn;click buyHeadBtn;click confirmYesBtn;wait 0.1;show;click resultOkBtn;click backBtn;click changeSkinBtn;wait 0.1;click startBtn;show;prefs");
+        output = Run("click changeSkinBtn;click getPointsBtn;click nextHeadBtn;click buyHeadBtn;click confirmYesBtn;wait 0.1;show;click resultOkBtn;click startBtn;show;prefs");
         Assert.Contains("text resultMsg: Unlocked!", output);
         Assert.Contains("text coinText: 9500", output);
         Assert.Contains("skinHead1=1", output);
@@ -177,6 +177,7 @@ public class JobTests
         Assert.True(float.Parse(Shown(shows[1], "energyBar")) > float.Parse(Shown(unfed, "energyBar")) + 0.05f);
         Assert.Equal("1.00", Shown(shows[2], "fail"));
         Assert.NotNull(Shown(shows[2], "finalScore"));
+        Assert.Equal("0.00", Shown(shows[2], "energyBar"));
     }
 
     [Fact]
@@ -262,6 +263,20 @@ public class JobTests
     }
 
     [Fact]
+    public void GameModesRunOnTheTimerFromGoalToGoal()
+    {
+        string fastStrokes = string.Concat(Enumerable.Repeat("swipe 300 1200 300 600 0.1;wait 0.1;swipe 800 1200 800 600 0.1;wait 0.1;", 17));
+        string output = Run(NoTutorial + "click playBtn;click modesBtn;wait 3.6;" + fastStrokes + "show;wait 20;show;prefs");
+        var shows = output.Split("scene ");
+        Assert.True(float.Parse(Shown(shows[1], "timeText")) > 10, output);
+        Assert.Null(Shown(shows[1], "finalScore"));
+        Assert.Equal("0.00", Shown(shows[2], "timeText"));
+        Assert.NotNull(Shown(shows[2], "finalScore"));
+        Assert.Null(Shown(shows[2], "energyBar"));
+        Assert.DoesNotContain("2ndScore", output);
+    }
+
+    [Fact]
     public void ClassicRiverTimerPickupsCoinAndBearPaw()
     {
         string output = Run(NoTutorial + "scene 5;wait 4.5;show;wait 1.5;show;prefs;wait 7;show");
@@ -273,20 +288,22 @@ public class JobTests
         Assert.Equal("0.00", Shown(shows[3], "timeText"));
         Assert.Equal("1.00", Shown(shows[3], "fail"));
 
-        output = Run(NoTutorial + "scene 5;wait 3.5;swipe 900 900 200 900;" + Strokes + "wait 0.5;pos classicPaw(Clone);wait 2.5;show");
+        output = Run(NoTutorial + "scene 5;wait 3.5;swipe 900 900 200 900;" + Strokes + "wait 0.5;pos classicPaw(Clone);wait 2.5;show;wait 8;prefs");
         Assert.Contains("classicPaw(Clone) (", output);
         Assert.NotNull(Shown(output, "finalScore"));
         Assert.NotEqual("0.00", Shown(output, "timeText"));
+        Assert.DoesNotContain("2ndScore", output);
     }
 
     [Fact]
     public void PrototypeMetersLaneLeverAndFps()
     {
-        string output = Run("scene 6;pos leftMeter;swipe 300 1600 300 400;pos leftMeter;swipe 900 900 200 900;pos protoSwimmer;" +
+        string output = Run("scene 6;pos leftMeter;swipe 300 1600 300 400;pos leftMeter;swipe 900 900 200 900;pos protoSwimmer;pos MovingObjs_grp;" +
             "drag leverL 150 300;pos leverL;drag leverL 150 900;pos leverL;wait 3;show");
         var scales = Regex.Matches(output, @"leftMeter \(.*\) scale \(1.00, ([0-9.]+), 1.00\)");
         Assert.True(float.Parse(scales[1].Groups[1].Value) > float.Parse(scales[0].Groups[1].Value), output);
-        Assert.Contains("protoSwimmer (1.00, 0.00, 0.00)", output);
+        Assert.Contains("protoSwimmer (0.00, 0.00, 0.00)", output);
+        Assert.Contains("MovingObjs_grp (1.00,", output);
         Assert.Contains("leverL (150.00, 410.00, 0.00) scale (1.00, 1.00, 1.00)\nleverL (150.00, 410.00, 0.00)", output);
         Assert.Contains("label 33.3 ms (30 fps)", output);
     }

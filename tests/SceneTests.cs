@@ -47,6 +47,13 @@ public class SceneTests
         Host.Run("wait 4.2");
         Assert.Equal("+4", Find<TextMeshProUGUI>("scorePopUp(Clone)").text);
         Assert.Equal("4", Find<Text>("score").text);
+
+        Load();
+        Assert.True(IAPController.Instance != null);
+        IAPController.Instance.UnlockIAP();
+        Assert.Equal(1, PlayerPrefs.GetInt("pointMultiplier"));
+        Assert.Equal(1, PlayerPrefs.GetInt("skinHead2"));
+        Assert.Equal(1, PlayerPrefs.GetInt("skinTail2"));
     }
 
     [Fact]
