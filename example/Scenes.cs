@@ -126,17 +126,17 @@ public static partial class Scenes
         skins = ScriptableObject.CreateInstance<SkinList>();
         skins.headList = new List<SkinItem>();
         skins.tailList = new List<SkinItem>();
-        foreach (var key in new[] { "skin000", "skin001", "skin002" }) skins.headList.Add(Skin(key, assets.transform, false));
-        foreach (var key in new[] { "skin010", "skin020", "skin021" }) skins.tailList.Add(Skin(key, assets.transform, true));
+        foreach (var key in new[] { "skin000", "skin001", "skin002" }) skins.headList.Add(Skin(key, assets.transform));
+        foreach (var key in new[] { "skin010", "skin020", "skin021" }) skins.tailList.Add(Skin(key, assets.transform));
         return skins;
     }
 
-    static SkinItem Skin(string key, Transform assets, bool tail)
+    static SkinItem Skin(string key, Transform assets)
     {
         var item = ScriptableObject.CreateInstance<SkinItem>();
         item.nameKey = key;
         item.skinPrefab = Art(key, assets);
-        if (tail) item.skinPrefab.AddComponent<Animator>().enabled = false;
+        item.skinPrefab.AddComponent<Animator>().enabled = false;
         item.skinIconPrefab = Ui(key + "Icon", assets);
         item.inGameScale = 1f;
         item.inGamePos = new Vector3(0, 0.1f, 0.2f);

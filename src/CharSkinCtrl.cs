@@ -41,6 +41,8 @@ public class CharSkinCtrl : MonoBehaviour {
             newHead.transform.localScale = Vector3.one * skinItemList.headList[mHeadIdx].inGameScale;
             newHead.transform.localPosition = skinItemList.headList[mHeadIdx].inGamePos;
             newHead.transform.Rotate(-20, 0, 0);
+            newHead.GetComponent<Animator>().enabled = true;
+            inputScript.headPieceAnim = newHead.GetComponent<Animator>();
             // Setting parent directly keeps the world pose as it is under the new root.
             newHead.transform.parent = headPieceRootTrans;
         }

@@ -17,7 +17,7 @@ public class GM02ObstacleMovement : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine ("movementRoutine");
+		StartCoroutine ("delayStart");
 	}
 	
 	// Update is called once per frame

@@ -10,6 +10,7 @@ public class GameMode03Creator : GameModeCreator
     /// Holds the open lane of each of the eight rock rows.
     /// </summary>
     private int[] mPathIdx = new int[8];
+    private float mZOffset;
 
     private void Start()
     {
@@ -18,6 +19,7 @@ public class GameMode03Creator : GameModeCreator
     public void createGM03Level(float zOffset)
     {
         levelLength = 80f;
+        mZOffset = zOffset;
         GameObject goal = Instantiate(goalObj, Vector3.forward * (zOffset + levelLength), Quaternion.Euler(0f, 180f, 0f));
         goal.transform.parent = parentTrans;
         StartCoroutine("showDescription");
@@ -108,9 +110,9 @@ public class GameMode03Creator : GameModeCreator
 
     private void createRock(int posIdx, int zIdx)
     {
-        // Row z = (zIdx+1)*distanceBetween + 3; with distanceBetween 8, row 0 sits at 11 and row 7
-        // at 67. Only the first three prefabs are used.
-        GameObject rock = Instantiate(rocks[Random.Range(0, 3)], spawnPositions[posIdx] + Vector3.forward * ((zIdx + 1) * distanceBetween + 3f), Quaternion.Euler(-90f, Random.Range(0f, 360f), 0f));
+        // Row z = (zIdx+1)*distanceBetween + 3 + zOffset; with distanceBetween 8 and zOffset 0, row 0
+        // sits at 11 and row 7 at 67. Only the first three prefabs are used.
+        GameObject rock = Instantiate(rocks[Random.Range(0, 3)], spawnPositions[posIdx] + Vector3.forward * ((zIdx + 1) * distanceBetween + 3f + mZOffset), Quaternion.Euler(-90f, Random.Range(0f, 360f), 0f));
         rock.transform.parent = parentTrans;
     }
 

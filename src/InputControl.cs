@@ -373,7 +373,7 @@ public class InputControl : MonoBehaviour {
 
 	float getStrokeMulti(float swipeSpeed) {
 		float multi = Mathf.Min(Mathf.Max(0, swipeSpeed - mMinSwipeSpeed)/(mMaxSwipeSpeed - mMinSwipeSpeed), 1) * 1f;
-		multi = Mathf.Round (Mathf.Round (multi * 10) / 10) * 0.8f;
+		multi = Mathf.Round (multi * 10) / 10 * 0.8f;
 		multi += baseStrokeMulti;
 		return multi;
 	}

@@ -57,12 +57,15 @@ public class LeaderboardControl : MonoBehaviour {
 			// User authentication
 			if (!NPBinding.GameServices.LocalUser.IsAuthenticated) {
 				// Sign-in is asynchronous. The upload and the leaderboard UI below run without
-				// waiting for its result.
+				// waiting for its result; a successful sign-in uploads the stored score again.
 				NPBinding.GameServices.LocalUser.Authenticate((bool _success, string _error) => {
 																if (_success)
 																{
 																	Debug.Log("Sign-In Successfully");
 																	Debug.Log("Local User Details : " + NPBinding.GameServices.LocalUser.ToString());
+																	if (mSceneIdx == 3) {
+																		UploadScore(_score);
+																	}
 																}
 																else
 																{

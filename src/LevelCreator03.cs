@@ -36,12 +36,14 @@ public class LevelCreator03 : MonoBehaviour
 	private int[] mExtraObjectList;
 	private int[] mTimetoList;
 	private int mLevelType = 0;
+	private Vector3[] mStartSpawnPositions;
 
 	// others
 	private int mThemeIdx;
 
 	private void Start()
 	{
+		mStartSpawnPositions = (Vector3[])spawnPositions.Clone();
 		// Pre-fills sections until the spawn Z reaches zero, then shifts the spawn points forward
 		// by the filled length so later sections start past them.
 		mZOffset = spawnPositions[0].z * -1f;
@@ -432,6 +434,7 @@ public class LevelCreator03 : MonoBehaviour
 		mCreatedSection = 0;
 		mLastPathIdx = 1;
 		mLevelType = 0;
+		mStartSpawnPositions.CopyTo(spawnPositions, 0);
 		mZOffset = spawnPositions[0].z * -1f;
 		nextLevelLength = 12f;
 		mLengthCounter = 0f;
@@ -445,7 +448,7 @@ public class LevelCreator03 : MonoBehaviour
 			CreateLevel();
 			mZOffset += mLastLevelLength;
 		}
-		// Spawn points are shifted again on every reset, so they move further forward each time.
+		// The spawn points, back at their start above, are shifted as in Start.
 		spawnPositions[0].z += mZOffset;
 		spawnPositions[1].z += mZOffset;
 		spawnPositions[2].z += mZOffset;

@@ -39,8 +39,6 @@ public class MupltiplayerLevelCreator : NetworkBehaviour
 		mLevelSections = new float[sectionCount];
 		for (int i = sectionCount - 1; i >= 0; i--)
 		{
-			// remainingLength is never reduced in this loop, so every section takes the same
-			// branch.
 			if (remainingLength > minSectionLength)
 			{
 				mLevelSections[i] = GetLevelSectionLength();
@@ -49,6 +47,7 @@ public class MupltiplayerLevelCreator : NetworkBehaviour
 			{
 				mLevelSections[i] = minSectionLength;
 			}
+			remainingLength -= mLevelSections[i];
 			mOpenningIdxes[i] = Random.Range(0, 3);
 		}
 		ShuffleArray<float>(mLevelSections);
@@ -63,8 +62,7 @@ public class MupltiplayerLevelCreator : NetworkBehaviour
 	static public void ShuffleArray<T>(T[] arr) {
 		for (int i = arr.Length - 1; i > 0; i--)
 		{
-			// Range(0, i) excludes i, so an element never stays in place when swapped here.
-			int rnd = UnityEngine.Random.Range(0, i);
+			int rnd = UnityEngine.Random.Range(0, i + 1);
 			T temp = arr[i];
 			arr[i] = arr[rnd];
 			arr[rnd] = temp;

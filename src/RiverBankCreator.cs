@@ -131,8 +131,7 @@ public class RiverBankCreator : MonoBehaviour {
         GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, 65 + zOffset), Quaternion.Euler(-90, 90, 0)) as GameObject;
         newBank2.transform.parent = parentTrans;
 
-        // The cliff x of ±7 does not include multiplayerBankOffset, unlike the banks.
-        GameObject newBank3 = Instantiate(cliffPrefabs[Random.Range(0, cliffPrefabs.Length)], new Vector3(-7f, 5.8f, 58.5f + zOffset), Quaternion.Euler(-90, 0, -90)) as GameObject;
+        GameObject newBank3 = Instantiate(cliffPrefabs[Random.Range(0, cliffPrefabs.Length)], new Vector3(-7f - multiplayerBankOffset, 5.8f, 58.5f + zOffset), Quaternion.Euler(-90, 0, -90)) as GameObject;
         newBank3.transform.parent = parentTrans;
 
         GameObject newBank4 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, -90, 0)) as GameObject;
@@ -141,7 +140,7 @@ public class RiverBankCreator : MonoBehaviour {
         GameObject newBank5 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, 65 + zOffset), Quaternion.Euler(-90, -90, 0)) as GameObject;
         newBank5.transform.parent = parentTrans;
 
-        GameObject newBank6 = Instantiate(cliffPrefabs[Random.Range(0, cliffPrefabs.Length)], new Vector3(7f, 5.8f, 58.5f + zOffset), Quaternion.Euler(-90, 0, -90)) as GameObject;
+        GameObject newBank6 = Instantiate(cliffPrefabs[Random.Range(0, cliffPrefabs.Length)], new Vector3(7f + multiplayerBankOffset, 5.8f, 58.5f + zOffset), Quaternion.Euler(-90, 0, -90)) as GameObject;
         newBank6.transform.parent = parentTrans;        
         bankCount++;
         
@@ -444,13 +443,13 @@ public class RiverBankCreator : MonoBehaviour {
         bankCount = 0;
         zOffset = 0;
         zDistanceCounter = 0;
+        mNewBankLength = 13;
         yield return new WaitForSeconds(0.1f);
         for (int i = 0; i < bankAmount; i++) {
-            // Unlike Start, resets lay banks without multiplayerBankOffset.
-            GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f, 0.12f, i * 13), Quaternion.Euler(-90, 90, 0)) as GameObject;
+            GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, 90, 0)) as GameObject;
             newBank.transform.parent = parentTrans;
             AddDecos(newBank.transform);
-            GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f , 0.12f, i * 13), Quaternion.Euler(-90, -90, 0)) as GameObject;
+            GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, -90, 0)) as GameObject;
             newBank2.transform.parent = parentTrans;
             AddDecos(newBank2.transform);
             bankCount++;

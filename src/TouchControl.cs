@@ -37,7 +37,7 @@ public class TouchControl : MonoBehaviour {
 	void Start () {
 		// Scales swipe distance so screens taller than defaultScreenHeight give the same energy
 		// for the same swipe.
-		mInputMultiplier = Screen.height / defaultScreenHeight;
+		mInputMultiplier = defaultScreenHeight / Screen.height;
 		// Top speed is derived from full energy, so changeStrokeSpeed gives 1.3 at maxEnergy.
 		maxStrokeSpeed = maxEnergy * energySpeedRatio;
 		mLeftEnergy = mRightEnergy = defaultEnergyLevel;
@@ -68,8 +68,8 @@ public class TouchControl : MonoBehaviour {
 			}
 
 
-			leftEnergyMeter.localScale = new Vector3(1f,(mLeftEnergy/maxEnergy),1f);
-			rightEnergyMeter.localScale = new Vector3(1f,(mRightEnergy/maxEnergy),1f);
+			leftEnergyMeter.localScale = new Vector3(1f,(Mathf.Max(0f,mLeftEnergy)/maxEnergy),1f);
+			rightEnergyMeter.localScale = new Vector3(1f,(Mathf.Max(0f,mRightEnergy)/maxEnergy),1f);
 
 			// Speed follows the weaker arm, so both sides must be stroked. Example: left 8, right
 			// 3 gives 3 * energySpeedRatio.
@@ -167,6 +167,7 @@ public class TouchControl : MonoBehaviour {
 						}	
 					}
 				}
+				mMousePosOld = mMousePosNew;
 			}
 
 			// Sideways movement and animation speed are settled once per release, not during the
@@ -192,7 +193,7 @@ public class TouchControl : MonoBehaviour {
 
 	private void changeLegAngle(){
 		// Legs tilt from 0 at full kick energy down to -70 degrees at zero kick energy.
-		float eulerX = (1 -(mKickEnergy / maxEnergy)) * -70;
+		float eulerX = (1 -(mKickEnergy / maxKickEnergy)) * -70;
 		lowerBody.transform.rotation = Quaternion.Euler(eulerX, 0, 0);
 	}
 
@@ -202,7 +203,7 @@ public class TouchControl : MonoBehaviour {
 	public void leftKick(){
 		if(mLeftKick == false){
 			mLeftKick = true;
-			mKickEnergy = Mathf.Min(maxEnergy,mKickEnergy + kickFillRate);
+			mKickEnergy = Mathf.Min(maxKickEnergy,mKickEnergy + kickFillRate);
 			changeKickSpeed();
 		}
 	}
@@ -210,7 +211,7 @@ public class TouchControl : MonoBehaviour {
 	public void rightKick(){
 		if(mLeftKick == true){
 			mLeftKick = false;
-			mKickEnergy = Mathf.Min(maxEnergy,mKickEnergy + kickFillRate);
+			mKickEnergy = Mathf.Min(maxKickEnergy,mKickEnergy + kickFillRate);
 			changeKickSpeed();
 		}
 
@@ -260,7 +261,7 @@ public class TouchControl : MonoBehaviour {
 
 	public void endGame(){
 		// Zero all energy and stop the Update loop so the swimmer's animations stop.
-		mLeftEnergy = mRightEnergy = mKickEnergy = 0f;
+		mLeftEnergy = mRightEnergy = mKickEnergy = strokeSpeed = 0f;
 		disableInput = true;
 		changeKickSpeed();
 		changeStrokeSpeed();

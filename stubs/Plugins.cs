@@ -1,7 +1,8 @@
 // Stand-ins for the plug-ins the scripts call: the two localization libraries (real work, reading
 // the tables under the output's Resources/Localization folder), UNet's serialization hooks (plain),
 // the ad service (always has an ad, always finished) and the native services plug-in (sign-in,
-// leaderboard and share sheet, which print what a device would show).
+// leaderboard and share sheet, which print what a device would show; sign-in answers on the next
+// frame).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -98,8 +99,11 @@ namespace VoxelBusters.NativePlugins
 
         public void Authenticate(Action<bool, string> onCompletion)
         {
-            IsAuthenticated = true;
-            onCompletion(true, null);
+            Engine.NextFrame(() =>
+            {
+                IsAuthenticated = true;
+                onCompletion(true, null);
+            });
         }
 
         public override string ToString() => "[LocalUser: player]";

@@ -74,6 +74,11 @@ public class JobTests
         string score = Shown(output, "finalScore");
         Assert.Contains("Leaderboard Global_HighScore: \n", output);
         Assert.Contains("Leaderboard Global_HighScore: " + score + " " + score + "\n", output);
+
+        // Not signed in at the end: the board opens before sign-in answers, and the score goes up once it does.
+        output = Run(RunEnded + "show;click leaderboardBtn;wait 0.1;click leaderboardBtn");
+        score = Shown(output, "finalScore");
+        Assert.Contains("Leaderboard Global_HighScore: \nLeaderboard Global_HighScore: " + score + " " + score + "\n", output);
     }
 
     [Fact]

@@ -47,6 +47,10 @@ public class SceneTests
         Host.Run("wait 4.2");
         Assert.Equal("+4", Find<TextMeshProUGUI>("scorePopUp(Clone)").text);
         Assert.Equal("4", Find<Text>("score").text);
+        var head = Find<Animator>("skin002(Clone)");
+        Host.Run("swipe 300 1200 300 600");
+        Assert.True(head.enabled);
+        Assert.Equal("Stroke_L", head.GetCurrentAnimatorStateInfo(1).name);
 
         Load();
         Assert.True(IAPController.Instance != null);
@@ -75,6 +79,26 @@ public class SceneTests
         Assert.True(All("bank(Clone)").Count > banks);
         Assert.NotEqual("bank_theme0", bankPlane.material.name);
         Assert.Contains(All("rock_0(Clone)"), r => r.transform.position.z > 10);
+    }
+
+    [Fact]
+    public void RestartsLayTheRiverAndItsBanksAsAtTheStart()
+    {
+        Load("click optionsBtn", "click tutorialBtn", "scene 3");
+        var level = Find<LevelCreator03>("levelCreator");
+        // The fourth segment laid as the river moves, the last here, is a cliff.
+        for (int z = 0; z >= -54; z -= 2) MoveRiverTo(z);
+        for (int i = 0; i < 5; i++)
+        {
+            MoveRiverTo(0);
+            level.ResetRiver();
+            Find<RiverBankCreator>("bankCreator").ResetBanks();
+            Host.Run("wait 0.2");
+        }
+        Assert.InRange(level.spawnPositions[0].z, 20f, 32f);
+        int banks = All("bank(Clone)").Count;
+        MoveRiverTo(-14);
+        Assert.Equal(banks + 2, All("bank(Clone)").Count);
     }
 
     [Fact]
