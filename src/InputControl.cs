@@ -896,6 +896,6 @@ public class InputControl : MonoBehaviour {
 	}
 
 	void AddPerfectFX () {
-		GameObject perfect = Instantiate (perfectFX, charOGrp.transform.position, Quaternion.Euler (-90, 0, 0)) as GameObject;
+		GameObject perfect = Instantiate (perfectFX, charOGrp.transform.position, Quaternion.Euler (-90, 0, 0));
 	}
 }

@@ -94,7 +94,7 @@ public class InstantiateObj : MonoBehaviour {
         if (creationOrder[creationIdx] == 0) {
             int objID = Random.Range(0, obstacleObjs.Length);
             int spawnPosID = Random.Range(0, spawnPositions.Length);
-            GameObject obstacle = Instantiate (obstacleObjs [objID], spawnPositions [spawnPosID].position - Vector3.forward * (float)j * distanceBetween, Quaternion.Euler (-90f, Random.Range (0f, 360f), 0)) as GameObject;
+            GameObject obstacle = Instantiate (obstacleObjs [objID], spawnPositions [spawnPosID].position - Vector3.forward * (float)j * distanceBetween, Quaternion.Euler (-90f, Random.Range (0f, 360f), 0));
             obstacle.transform.parent = parentTrans;
         }
         if (creationOrder[creationIdx] == 1) {
@@ -105,21 +105,21 @@ public class InstantiateObj : MonoBehaviour {
                 // distanceBetween / (tometoNum + 1), and the first item starts one step behind.
                 // With tometoNum 3 and distanceBetween 8, the forward offsets are -2, 0 and 2.
                 Vector3 spawnPos = spawnPositions[posID01].position + (float)i * 0.5f * (Vector3.right * (float)(posID02 - posID01) * 0.8f) + Vector3.forward * ((float)(i-1)) * (distanceBetween / (tometoNum + 1)) - Vector3.forward * (float)j * distanceBetween;
-                GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+                GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f));
                 timeto.transform.parent = parentTrans;
             }
         }
         if (creationOrder[creationIdx] == 2) {
             if (Random.value > 0.5f) {
                 int spawnPosID = Random.Range(0, spawnPositions.Length);
-                GameObject coin = Instantiate(coinObj, spawnPositions[spawnPosID].position - Vector3.forward * (float)j * distanceBetween, Quaternion.Euler(-90f, 0f, 0)) as GameObject;
+                GameObject coin = Instantiate(coinObj, spawnPositions[spawnPosID].position - Vector3.forward * (float)j * distanceBetween, Quaternion.Euler(-90f, 0f, 0));
                 coin.transform.parent = parentTrans;
             } else {
                 int posID01 = Random.Range(0, spawnPositions.Length);
                 int posID02 = Random.Range(0, spawnPositions.Length);
                 for (int i=0; i<tometoNum; i++) {
                     Vector3 spawnPos = spawnPositions[posID01].position + (float)i * .5f * (Vector3.right * (float)(posID02 - posID01) * 0.8f) + Vector3.forward * ((float)(i-1)) * (distanceBetween / (tometoNum + 1)) - Vector3.forward * (float)j * distanceBetween;
-                    GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+                    GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f));
                     timeto.transform.parent = parentTrans;
                 }
             }
@@ -145,13 +145,13 @@ public class InstantiateObj : MonoBehaviour {
     void AddObstacles () {
         int objID = Random.Range(0, obstacleObjs.Length);
         int spawnPosID = Random.Range(0, spawnPositions.Length);
-        GameObject obstacle = Instantiate (obstacleObjs [objID], spawnPositions [spawnPosID].position, Quaternion.Euler (-90f, Random.Range (0f, 360f), 0)) as GameObject;
+        GameObject obstacle = Instantiate (obstacleObjs [objID], spawnPositions [spawnPosID].position, Quaternion.Euler (-90f, Random.Range (0f, 360f), 0));
         obstacle.transform.parent = parentTrans;
     }
 
     void AddCoin () {
         int spawnPosID = Random.Range(0, spawnPositions.Length);
-        GameObject coin = Instantiate (coinObj, spawnPositions [spawnPosID].position, Quaternion.Euler (-90f, 0f, 0)) as GameObject;
+        GameObject coin = Instantiate (coinObj, spawnPositions [spawnPosID].position, Quaternion.Euler (-90f, 0f, 0));
         coin.transform.parent = parentTrans;
     }
 
@@ -160,7 +160,7 @@ public class InstantiateObj : MonoBehaviour {
         int posID02 = Random.Range(0, spawnPositions.Length);
         for (int i=0; i<tometoNum; i++) {
             Vector3 spawnPos = spawnPositions[posID01].position + (float)i * 0.5f * (Vector3.right * (float)(posID02 - posID01) * 0.8f) + Vector3.forward * ((float)(i-1)) * (distanceBetween / (tometoNum + 1));
-            GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+            GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f));
             timeto.transform.parent = parentTrans;
         }
     }
@@ -172,7 +172,7 @@ public class InstantiateObj : MonoBehaviour {
     void AddCheckpoint () {
         checkpointCount++;
         distanceCount = Mathf.Abs(parentTrans.position.z);
-        GameObject chk = Instantiate(checkpointObj, spawnPositions[1].position, Quaternion.identity) as GameObject;
+        GameObject chk = Instantiate(checkpointObj, spawnPositions[1].position, Quaternion.identity);
         chk.transform.parent = parentTrans;
     }
 }

@@ -321,7 +321,7 @@ public class LevelCreator : MonoBehaviour {
 
 	void AddObstacles (int posIdx, float zOffset) {
 		int objID = Random.Range (0, obstacleObjs.Length);
-		GameObject obstacle = Instantiate (obstacleObjs [objID], spawnPositions [posIdx] + Vector3.forward * zOffset, Quaternion.Euler (-90f, Random.Range (0f, 360f), 0)) as GameObject;
+		GameObject obstacle = Instantiate (obstacleObjs [objID], spawnPositions [posIdx] + Vector3.forward * zOffset, Quaternion.Euler (-90f, Random.Range (0f, 360f), 0));
 		obstacle.transform.parent = parentTrans;
 	}
 
@@ -335,7 +335,7 @@ public class LevelCreator : MonoBehaviour {
             // Rows of one or two items use double forward spacing and a full lane step per item.
             // Longer rows use half of each.
             Vector3 spawnPos = spawnPositions[posIdx] + (float)i * ((num > 2) ? 0.5f : 1f) * (Vector3.right * (float)(posIdx02 - posIdx) * 0.8f) + Vector3.forward * ((((float)i) * ((num > 2) ? 1f : 2f)) * timetoDistance + zOffset + dis);
-            GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+            GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f));
             timeto.transform.parent = parentTrans;
 		}
 
@@ -343,8 +343,8 @@ public class LevelCreator : MonoBehaviour {
 
 	public void AddBearPaw () {
         float dirVal = Random.value > 0.5f ? 90f : -90f;
-        GameObject indicator = Instantiate(pawIndicator, pawSpawnPos, Quaternion.Euler(0f, dirVal, 0f)) as GameObject;
-        GameObject pawObj = Instantiate(bearPaw, pawSpawnPos, Quaternion.Euler(0f, dirVal, 0f)) as GameObject;
+        GameObject indicator = Instantiate(pawIndicator, pawSpawnPos, Quaternion.Euler(0f, dirVal, 0f));
+        GameObject pawObj = Instantiate(bearPaw, pawSpawnPos, Quaternion.Euler(0f, dirVal, 0f));
         // Moves the paw 20 units along its own facing, so it starts off to one side while the
         // indicator stays at the spawn point.
         pawObj.transform.Translate(0, 0, 20);

@@ -204,7 +204,7 @@ public class LevelCreator03 : MonoBehaviour
 			
 			if(mThemeIdx == 1 && Random.value > 0.8f)
 			{
-				GameObject bridgeInstant = Instantiate(bridgeObj, spawnPositions[1] + Vector3.forward * (mZOffset + (float)(i + 1) * obstacleDistance), Quaternion.Euler(-90f, 90f, 0f)) as GameObject;
+				GameObject bridgeInstant = Instantiate(bridgeObj, spawnPositions[1] + Vector3.forward * (mZOffset + (float)(i + 1) * obstacleDistance), Quaternion.Euler(-90f, 90f, 0f));
 				bridgeInstant.transform.parent = parentTrans;
 				bridgeInstant.transform.localScale = Vector3.one * 65f;
 			}
@@ -285,9 +285,9 @@ public class LevelCreator03 : MonoBehaviour
 	{
 		int num = Random.Range(0, obstacleObjs.Length);
 		// create rock_0 
-		GameObject rockInstant = (GameObject)Instantiate(rock_0, spawnPositions[posIdx] - Vector3.up * 0.28f + Vector3.forward * zOffset, Quaternion.identity);
+		GameObject rockInstant = Instantiate(rock_0, spawnPositions[posIdx] - Vector3.up * 0.28f + Vector3.forward * zOffset, Quaternion.identity);
 		// create obstacle
-		GameObject obstacleInstant = (GameObject)Instantiate(obstacleObjs[num], Vector3.up * 0.28f, Quaternion.Euler(-90f, Random.Range(0f, 360f), 0f));
+		GameObject obstacleInstant = Instantiate(obstacleObjs[num], Vector3.up * 0.28f, Quaternion.Euler(-90f, Random.Range(0f, 360f), 0f));
 		// set parent
 		rockInstant.transform.parent = parentTrans;
 		// worldPositionStays false keeps the obstacle at local offset 0.28 up on its rock rather
@@ -409,8 +409,8 @@ public class LevelCreator03 : MonoBehaviour
 
 	private void AddTimeto(int posIdx, float zOffset)
 	{
-		GameObject foodGrpInstant = (GameObject)Instantiate(foodGrp, spawnPositions[posIdx] + Vector3.forward * zOffset + Vector3.up * 0.2f, Quaternion.identity);
-		GameObject foodInstant = (GameObject)Instantiate(foodObjs[UnityEngine.Random.Range(0, foodObjs.Length)], Vector3.zero, Quaternion.identity);
+		GameObject foodGrpInstant = Instantiate(foodGrp, spawnPositions[posIdx] + Vector3.forward * zOffset + Vector3.up * 0.2f, Quaternion.identity);
+		GameObject foodInstant = Instantiate(foodObjs[UnityEngine.Random.Range(0, foodObjs.Length)], Vector3.zero, Quaternion.identity);
 		foodInstant.transform.SetParent(foodGrpInstant.transform, false);
 		foodGrpInstant.GetComponent<timeto02Ctrl>().setNextLevelTime(levelTime);
 		foodGrpInstant.transform.parent = parentTrans;

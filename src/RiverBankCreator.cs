@@ -68,10 +68,10 @@ public class RiverBankCreator : MonoBehaviour {
             
             // Initial banks are laid 13 units apart along z, matching the normal bank length; with
             // bankAmount 5 they cover z = 0 to 52.
-            GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f -multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, 90, 0))as GameObject;
+            GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f -multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, 90, 0));
             newBank.transform.parent = parentTrans;
             AddDecos(newBank.transform);
-            GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, -90, 0))as GameObject;
+            GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, -90, 0));
             newBank2.transform.parent = parentTrans;
             AddDecos(newBank2.transform);
             bankCount++;
@@ -110,11 +110,11 @@ public class RiverBankCreator : MonoBehaviour {
     }
 
     void AddNewBank() {
-        GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, 90, 0)) as GameObject;
+        GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, 90, 0));
         newBank.transform.parent = parentTrans;
         AddDecos(newBank.transform);
 
-        GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, -90, 0)) as GameObject;
+        GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, -90, 0));
         newBank2.transform.parent = parentTrans;
         AddDecos(newBank2.transform);
         bankCount++;
@@ -125,22 +125,22 @@ public class RiverBankCreator : MonoBehaviour {
     /// decorations are added and the ground colour is refreshed.
     /// </summary>
     void AddCliff() {
-        GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, 90, 0)) as GameObject;
+        GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, 90, 0));
         newBank.transform.parent = parentTrans;
 
-        GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, 65 + zOffset), Quaternion.Euler(-90, 90, 0)) as GameObject;
+        GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, 65 + zOffset), Quaternion.Euler(-90, 90, 0));
         newBank2.transform.parent = parentTrans;
 
-        GameObject newBank3 = Instantiate(cliffPrefabs[Random.Range(0, cliffPrefabs.Length)], new Vector3(-7f - multiplayerBankOffset, 5.8f, 58.5f + zOffset), Quaternion.Euler(-90, 0, -90)) as GameObject;
+        GameObject newBank3 = Instantiate(cliffPrefabs[Random.Range(0, cliffPrefabs.Length)], new Vector3(-7f - multiplayerBankOffset, 5.8f, 58.5f + zOffset), Quaternion.Euler(-90, 0, -90));
         newBank3.transform.parent = parentTrans;
 
-        GameObject newBank4 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, -90, 0)) as GameObject;
+        GameObject newBank4 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, 52 + zOffset), Quaternion.Euler(-90, -90, 0));
         newBank4.transform.parent = parentTrans;
 
-        GameObject newBank5 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, 65 + zOffset), Quaternion.Euler(-90, -90, 0)) as GameObject;
+        GameObject newBank5 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, 65 + zOffset), Quaternion.Euler(-90, -90, 0));
         newBank5.transform.parent = parentTrans;
 
-        GameObject newBank6 = Instantiate(cliffPrefabs[Random.Range(0, cliffPrefabs.Length)], new Vector3(7f + multiplayerBankOffset, 5.8f, 58.5f + zOffset), Quaternion.Euler(-90, 0, -90)) as GameObject;
+        GameObject newBank6 = Instantiate(cliffPrefabs[Random.Range(0, cliffPrefabs.Length)], new Vector3(7f + multiplayerBankOffset, 5.8f, 58.5f + zOffset), Quaternion.Euler(-90, 0, -90));
         newBank6.transform.parent = parentTrans;        
         bankCount++;
         
@@ -181,7 +181,7 @@ public class RiverBankCreator : MonoBehaviour {
             if (Random.value > 0.7f) {
                 Vector3 gazeboPos = parentPosition.position + new Vector3(Random.Range(-1f * direction, 3f * direction), 0.4f, Random.Range(-3f, 3f));
                 if (gazeboPos != Vector3.zero) {
-                    GameObject gazeboInstance = Instantiate(gazeboObj, gazeboPos, Quaternion.Euler(-90, Random.Range(110f * direction, -80f * direction), 0), parentPosition) as GameObject;
+                    GameObject gazeboInstance = Instantiate(gazeboObj, gazeboPos, Quaternion.Euler(-90, Random.Range(110f * direction, -80f * direction), 0), parentPosition);
 
                     // Scale shrinks with distance from x = 1.6; the Min caps the argument at 1, so
                     // the scale never drops below cos(π/16) ≈ 0.98.
@@ -196,7 +196,7 @@ public class RiverBankCreator : MonoBehaviour {
             if (gazeboResult > 0.8f) {
                 Vector3 hillPos = GetSpawnPositionInRange(parentPosition, -1.6f, 1.6f, -0.1f);
                 if (hillPos != Vector3.zero) {
-                    GameObject hillInstance = Instantiate(hillObj, hillPos, Quaternion.Euler(-90, Random.Range(0f, 180f), 0), parentPosition) as GameObject;
+                    GameObject hillInstance = Instantiate(hillObj, hillPos, Quaternion.Euler(-90, Random.Range(0f, 180f), 0), parentPosition);
 
                     float finalScale = Mathf.Cos(Mathf.Min(Mathf.Abs(hillPos.x) - 1.6f, 1) / 8 * Mathf.PI / 2);
                     hillInstance.transform.localScale = Vector3.one * finalScale;
@@ -225,7 +225,7 @@ public class RiverBankCreator : MonoBehaviour {
                 Vector3 flowerPos = GetSpawnPosition(parentPosition, 0.02f);
                 if (flowerPos != Vector3.zero) {
                     int randomNum = Random.Range(0, flowerObjs.Length);
-                    GameObject flowerObj = Instantiate(flowerObjs[randomNum], flowerPos, Quaternion.Euler(0, 0, 11f), parentPosition) as GameObject;
+                    GameObject flowerObj = Instantiate(flowerObjs[randomNum], flowerPos, Quaternion.Euler(0, 0, 11f), parentPosition);
 
                     float finalScale = (10f - Mathf.Abs(flowerPos.x)) / 8.4f * Random.Range(0.8f, 1f) * 0.2f;
 
@@ -305,7 +305,7 @@ public class RiverBankCreator : MonoBehaviour {
                 // the ground.
                 Vector3 hillPos = parentPosition.position + new Vector3(Random.Range(-1.65f, 1.65f), -0.1f,Random.Range(-3f, 3f) );
                 if (hillPos != Vector3.zero) {
-                    GameObject hillInstance = Instantiate(hillObj, hillPos, Quaternion.Euler(-90, Random.Range(0f, 180f), 0)) as GameObject;
+                    GameObject hillInstance = Instantiate(hillObj, hillPos, Quaternion.Euler(-90, Random.Range(0f, 180f), 0));
                     hillInstance.transform.parent = parentPosition;
                 }             
             }
@@ -315,7 +315,7 @@ public class RiverBankCreator : MonoBehaviour {
                 if (Random.value > 0.5f) {
                     Vector3 stonePos = GetSpawnPosition(parentPosition, 0.01f);
                     if (stonePos != Vector3.zero) {
-                        GameObject rockObj = Instantiate(rockPlates[0], stonePos, Quaternion.FromToRotation(Vector3.up, mSpawnPosNormal)) as GameObject;                        
+                        GameObject rockObj = Instantiate(rockPlates[0], stonePos, Quaternion.FromToRotation(Vector3.up, mSpawnPosNormal));                        
                         rockObj.transform.Rotate(-90, 0, Random.Range(0f, 180f));
                         rockObj.transform.parent = parentPosition;
                     }
@@ -327,7 +327,7 @@ public class RiverBankCreator : MonoBehaviour {
                 Vector3 flowerPos = GetSpawnPosition(parentPosition, 0.06f);
                 if (flowerPos != Vector3.zero) {
                     int randomNum = Random.Range(0, flowerObjs.Length);
-                    GameObject flowerObj = Instantiate(flowerObjs[randomNum], flowerPos, Quaternion.Euler(0, 0, 11f)) as GameObject;
+                    GameObject flowerObj = Instantiate(flowerObjs[randomNum], flowerPos, Quaternion.Euler(0, 0, 11f));
                     flowerObj.transform.parent = parentPosition;
                 }
             }
@@ -338,7 +338,7 @@ public class RiverBankCreator : MonoBehaviour {
                 Vector3 treePos = GetSpawnPosition(parentPosition, Random.Range(0, -0.3f));
                 if (treePos != Vector3.zero) {
                     int randomNum = Random.Range(0, treeObjs.Length);
-                    GameObject treeObj = Instantiate(treeObjs[randomNum], treePos, Quaternion.Euler(0, Random.Range(0f, 180f), 0)) as GameObject;
+                    GameObject treeObj = Instantiate(treeObjs[randomNum], treePos, Quaternion.Euler(0, Random.Range(0f, 180f), 0));
                     treeObj.transform.localScale = new Vector3(1, 1, 1) * Random.Range(1.6f, 2f);
                     treeObj.transform.parent = parentPosition;
                 }
@@ -446,10 +446,10 @@ public class RiverBankCreator : MonoBehaviour {
         mNewBankLength = 13;
         yield return new WaitForSeconds(0.1f);
         for (int i = 0; i < bankAmount; i++) {
-            GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, 90, 0)) as GameObject;
+            GameObject newBank = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(-4.25f - multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, 90, 0));
             newBank.transform.parent = parentTrans;
             AddDecos(newBank.transform);
-            GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, -90, 0)) as GameObject;
+            GameObject newBank2 = Instantiate(bankPrefabs[Random.Range(0, bankPrefabs.Length)], new Vector3(4.25f + multiplayerBankOffset, 0.12f, i * 13), Quaternion.Euler(-90, -90, 0));
             newBank2.transform.parent = parentTrans;
             AddDecos(newBank2.transform);
             bankCount++;
