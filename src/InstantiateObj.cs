@@ -94,7 +94,7 @@ public class InstantiateObj : MonoBehaviour {
         if (creationOrder[creationIdx] == 0) {
             int objID = Random.Range(0, obstacleObjs.Length);
             int spawnPosID = Random.Range(0, spawnPositions.Length);
-            GameObject obstacle = Instantiate (obstacleObjs [objID], spawnPositions [spawnPosID].position - Vector3.forward * (float)j * distanceBetween, Quaternion.Euler (-90f, Random.Range (0f, 360f), 0));
+            GameObject obstacle = Instantiate (obstacleObjs [objID], spawnPositions [spawnPosID].position - Vector3.forward * j * distanceBetween, Quaternion.Euler (-90f, Random.Range (0f, 360f), 0));
             obstacle.transform.parent = parentTrans;
         }
         if (creationOrder[creationIdx] == 1) {
@@ -104,7 +104,7 @@ public class InstantiateObj : MonoBehaviour {
                 // Each item in the row steps 0.4 of the lane gap sideways. Forward spacing is
                 // distanceBetween / (tometoNum + 1), and the first item starts one step behind.
                 // With tometoNum 3 and distanceBetween 8, the forward offsets are -2, 0 and 2.
-                Vector3 spawnPos = spawnPositions[posID01].position + (float)i * 0.5f * (Vector3.right * (float)(posID02 - posID01) * 0.8f) + Vector3.forward * ((float)(i-1)) * (distanceBetween / (tometoNum + 1)) - Vector3.forward * (float)j * distanceBetween;
+                Vector3 spawnPos = spawnPositions[posID01].position + i * 0.5f * (Vector3.right * (posID02 - posID01) * 0.8f) + Vector3.forward * (i-1) * (distanceBetween / (tometoNum + 1)) - Vector3.forward * j * distanceBetween;
                 GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f));
                 timeto.transform.parent = parentTrans;
             }
@@ -112,13 +112,13 @@ public class InstantiateObj : MonoBehaviour {
         if (creationOrder[creationIdx] == 2) {
             if (Random.value > 0.5f) {
                 int spawnPosID = Random.Range(0, spawnPositions.Length);
-                GameObject coin = Instantiate(coinObj, spawnPositions[spawnPosID].position - Vector3.forward * (float)j * distanceBetween, Quaternion.Euler(-90f, 0f, 0));
+                GameObject coin = Instantiate(coinObj, spawnPositions[spawnPosID].position - Vector3.forward * j * distanceBetween, Quaternion.Euler(-90f, 0f, 0));
                 coin.transform.parent = parentTrans;
             } else {
                 int posID01 = Random.Range(0, spawnPositions.Length);
                 int posID02 = Random.Range(0, spawnPositions.Length);
                 for (int i=0; i<tometoNum; i++) {
-                    Vector3 spawnPos = spawnPositions[posID01].position + (float)i * .5f * (Vector3.right * (float)(posID02 - posID01) * 0.8f) + Vector3.forward * ((float)(i-1)) * (distanceBetween / (tometoNum + 1)) - Vector3.forward * (float)j * distanceBetween;
+                    Vector3 spawnPos = spawnPositions[posID01].position + i * .5f * (Vector3.right * (posID02 - posID01) * 0.8f) + Vector3.forward * (i-1) * (distanceBetween / (tometoNum + 1)) - Vector3.forward * j * distanceBetween;
                     GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f));
                     timeto.transform.parent = parentTrans;
                 }
@@ -159,7 +159,7 @@ public class InstantiateObj : MonoBehaviour {
         int posID01 = Random.Range(0, spawnPositions.Length);
         int posID02 = Random.Range(0, spawnPositions.Length);
         for (int i=0; i<tometoNum; i++) {
-            Vector3 spawnPos = spawnPositions[posID01].position + (float)i * 0.5f * (Vector3.right * (float)(posID02 - posID01) * 0.8f) + Vector3.forward * ((float)(i-1)) * (distanceBetween / (tometoNum + 1));
+            Vector3 spawnPos = spawnPositions[posID01].position + i * 0.5f * (Vector3.right * (posID02 - posID01) * 0.8f) + Vector3.forward * (i-1) * (distanceBetween / (tometoNum + 1));
             GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f));
             timeto.transform.parent = parentTrans;
         }

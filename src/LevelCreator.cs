@@ -334,7 +334,7 @@ public class LevelCreator : MonoBehaviour {
         for (int i = 0; i < num; i++) {
             // Rows of one or two items use double forward spacing and a full lane step per item.
             // Longer rows use half of each.
-            Vector3 spawnPos = spawnPositions[posIdx] + (float)i * ((num > 2) ? 0.5f : 1f) * (Vector3.right * (float)(posIdx02 - posIdx) * 0.8f) + Vector3.forward * ((((float)i) * ((num > 2) ? 1f : 2f)) * timetoDistance + zOffset + dis);
+            Vector3 spawnPos = spawnPositions[posIdx] + i * ((num > 2) ? 0.5f : 1f) * (Vector3.right * (posIdx02 - posIdx) * 0.8f) + Vector3.forward * ((i * ((num > 2) ? 1f : 2f)) * timetoDistance + zOffset + dis);
             GameObject timeto = Instantiate(timetoObj, spawnPos, Quaternion.Euler(0f, 0f, 0f));
             timeto.transform.parent = parentTrans;
 		}

@@ -180,31 +180,31 @@ public class LevelCreator03 : MonoBehaviour
 				case 0:
 					// Row i sits at (i + 1) * obstacleDistance, so the first row is one spacing in
 					// and the last lands at or past the section end.
-					AddObstacles(0, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(0, mZOffset + (i + 1) * obstacleDistance);
 					break;
 				case 1:
-					AddObstacles(1, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(1, mZOffset + (i + 1) * obstacleDistance);
 					break;
 				case 2:
-					AddObstacles(2, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(2, mZOffset + (i + 1) * obstacleDistance);
 					break;
 				case 3:
-					AddObstacles(0, mZOffset + (float)(i + 1) * obstacleDistance);
-					AddObstacles(1, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(0, mZOffset + (i + 1) * obstacleDistance);
+					AddObstacles(1, mZOffset + (i + 1) * obstacleDistance);
 					break;
 				case 4:
-					AddObstacles(0, mZOffset + (float)(i + 1) * obstacleDistance);
-					AddObstacles(2, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(0, mZOffset + (i + 1) * obstacleDistance);
+					AddObstacles(2, mZOffset + (i + 1) * obstacleDistance);
 					break;
 				case 5:
-					AddObstacles(1, mZOffset + (float)(i + 1) * obstacleDistance);
-					AddObstacles(2, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(1, mZOffset + (i + 1) * obstacleDistance);
+					AddObstacles(2, mZOffset + (i + 1) * obstacleDistance);
 					break;
 			}
 			
 			if(mThemeIdx == 1 && Random.value > 0.8f)
 			{
-				GameObject bridgeInstant = Instantiate(bridgeObj, spawnPositions[1] + Vector3.forward * (mZOffset + (float)(i + 1) * obstacleDistance), Quaternion.Euler(-90f, 90f, 0f));
+				GameObject bridgeInstant = Instantiate(bridgeObj, spawnPositions[1] + Vector3.forward * (mZOffset + (i + 1) * obstacleDistance), Quaternion.Euler(-90f, 90f, 0f));
 				bridgeInstant.transform.parent = parentTrans;
 				bridgeInstant.transform.localScale = Vector3.one * 65f;
 			}
@@ -370,11 +370,11 @@ public class LevelCreator03 : MonoBehaviour
 	private void AddExtraObstacles()
 	{
 		// Start margin of 0.8 to 3.2 units; type 2 pushes it to 8 to 12.
-		float num = (float)Random.Range(1, 5) * 0.8f;
-		float num2 = (float)Random.Range(1, 5) * 0.8f;
+		float num = Random.Range(1, 5) * 0.8f;
+		float num2 = Random.Range(1, 5) * 0.8f;
 		if (mLevelType == 2)
 		{
-			num = (float)Random.Range(10, 16) * 0.8f;
+			num = Random.Range(10, 16) * 0.8f;
 		}
 		for (int i = 0; i < mExtraObjectList.Length; i++)
 		{
@@ -383,25 +383,25 @@ public class LevelCreator03 : MonoBehaviour
 				case 0:
 					// First extra obstacle at the margin, the second at nextLevelLength minus the
 					// end margin; this uses the already updated next length.
-					AddObstacles(0, num + mZOffset + (float)i * (nextLevelLength - num - num2));
+					AddObstacles(0, num + mZOffset + i * (nextLevelLength - num - num2));
 					break;
 				case 1:
-					AddObstacles(1, num + mZOffset + (float)i * (nextLevelLength - num - num2));
+					AddObstacles(1, num + mZOffset + i * (nextLevelLength - num - num2));
 					break;
 				case 2:
-					AddObstacles(2, num + mZOffset + (float)i * (nextLevelLength - num - num2));
+					AddObstacles(2, num + mZOffset + i * (nextLevelLength - num - num2));
 					break;
 				case 3:
-					AddObstacles(0, mZOffset + (float)(i + 1) * obstacleDistance);
-					AddObstacles(1, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(0, mZOffset + (i + 1) * obstacleDistance);
+					AddObstacles(1, mZOffset + (i + 1) * obstacleDistance);
 					break;
 				case 4:
-					AddObstacles(0, mZOffset + (float)(i + 1) * obstacleDistance);
-					AddObstacles(2, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(0, mZOffset + (i + 1) * obstacleDistance);
+					AddObstacles(2, mZOffset + (i + 1) * obstacleDistance);
 					break;
 				case 5:
-					AddObstacles(1, mZOffset + (float)(i + 1) * obstacleDistance);
-					AddObstacles(2, mZOffset + (float)(i + 1) * obstacleDistance);
+					AddObstacles(1, mZOffset + (i + 1) * obstacleDistance);
+					AddObstacles(2, mZOffset + (i + 1) * obstacleDistance);
 					break;
 			}
 		}

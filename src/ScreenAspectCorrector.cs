@@ -8,7 +8,7 @@ public class ScreenAspectCorrector : MonoBehaviour {
     void Start() {
         // Keeps horizontal view width constant: a narrower screen than defaultRatio gets a larger
         // orthographic size.
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = (float)Screen.width / Screen.height;
 
         Camera.main.orthographicSize = size * (defaultRatio / ratio);
     }    
