@@ -11,7 +11,7 @@ public class HeadIconControl : MonoBehaviour {
 		// A missing key reads as 0. The index must be within headList, and the icon is parented
 		// under the mask.
 		int mIdx = PlayerPrefs.GetInt ("HeadIdx");
-		GameObject mHeadIcon = GameObject.Instantiate (skinItemList.headList[mIdx].skinIconPrefab, maskTrans);
+		GameObject.Instantiate (skinItemList.headList[mIdx].skinIconPrefab, maskTrans);
 	}
 
 	

@@ -627,8 +627,7 @@ public class InputControl : MonoBehaviour {
 			mLStrokeSpeed = charAnimator.GetFloat ("strokeL_multiplier") * speedForceRatio * mAutoStrokeSpeedMulti;
 			mRStrokeSpeed = charAnimator.GetFloat ("strokeR_multiplier") * speedForceRatio * mAutoStrokeSpeedMulti;
 		}
-		Vector3 forceOnWater = Vector3.zero;
-		forceOnWater = Vector3.back * Mathf.Max (0, Mathf.Max (mLStrokeSpeed, mRStrokeSpeed));
+		Vector3 forceOnWater = Vector3.back * Mathf.Max (0, Mathf.Max (mLStrokeSpeed, mRStrokeSpeed));
 		if (charAnimator.GetFloat ("kick_multiplier") == 0) {
 			forceOnWater *= 0.6f;
 		} else {
@@ -896,6 +895,6 @@ public class InputControl : MonoBehaviour {
 	}
 
 	void AddPerfectFX () {
-		GameObject perfect = Instantiate (perfectFX, charOGrp.transform.position, Quaternion.Euler (-90, 0, 0));
+		Instantiate (perfectFX, charOGrp.transform.position, Quaternion.Euler (-90, 0, 0));
 	}
 }

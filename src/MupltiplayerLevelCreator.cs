@@ -76,9 +76,7 @@ public class MupltiplayerLevelCreator : NetworkBehaviour
 	public override bool OnSerialize(NetworkWriter writer, bool forceAll)
 	{
 		// Returning false tells UNet nothing changed, so no state is synced.
-		bool returnVar = false; 
-
-		return returnVar;
+		return false;
 	}
 
 	public override void OnDeserialize(NetworkReader reader, bool initialState)

@@ -219,8 +219,7 @@ public class TouchControl : MonoBehaviour {
 
 	public float caculateSpeed(){
 		// This reads the quaternion's x component, not an angle in degrees.
-		float speed = strokeSpeed * Mathf.Abs(Mathf.Cos(lowerBody.transform.rotation.x));
-		return speed;
+		return strokeSpeed * Mathf.Abs(Mathf.Cos(lowerBody.transform.rotation.x));
 	}
 
 	private void checkStrife(){
