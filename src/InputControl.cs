@@ -345,8 +345,8 @@ public class InputControl : MonoBehaviour {
 		if (swipeSpeed > 0) {
 			powerMulti = getStrokeMulti (swipeSpeed);
 
-			int x = (Mathf.RoundToInt (Mathf.Min (Mathf.Max (0, swipeSpeed - mMinSwipeSpeed) / (mMaxSwipeSpeed - mMinSwipeSpeed), 1) * 10)) + 10;
-			UIDisplayControl.Instance.addScore ("left", x);
+			int points = (Mathf.RoundToInt (Mathf.Min (Mathf.Max (0, swipeSpeed - mMinSwipeSpeed) / (mMaxSwipeSpeed - mMinSwipeSpeed), 1) * 10)) + 10;
+			UIDisplayControl.Instance.addScore ("left", points);
 		} else {
 			powerMulti = 0;
 		}
@@ -383,8 +383,8 @@ public class InputControl : MonoBehaviour {
 		if(swipeSpeed > 0) {
 			powerMulti = getStrokeMulti(swipeSpeed);
 
-			int x = (Mathf.RoundToInt(Mathf.Min(Mathf.Max(0, swipeSpeed - mMinSwipeSpeed)/(mMaxSwipeSpeed - mMinSwipeSpeed), 1) * 10)) + 10;
-			UIDisplayControl.Instance.addScore ("right", x);
+			int points = (Mathf.RoundToInt(Mathf.Min(Mathf.Max(0, swipeSpeed - mMinSwipeSpeed)/(mMaxSwipeSpeed - mMinSwipeSpeed), 1) * 10)) + 10;
+			UIDisplayControl.Instance.addScore ("right", points);
 		}
 		else {
 			powerMulti = 0;

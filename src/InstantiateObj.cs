@@ -35,8 +35,8 @@ public class InstantiateObj : MonoBehaviour {
         createObjectList();
         // Prefills the first 50 units at start. For example, a distanceBetween of 5 gives 9 slots.
         // A distanceBetween of zero would divide by zero.
-        int bNum = Mathf.FloorToInt(50f / distanceBetween) - 1;
-        for (int i=0; i<bNum; i++) {
+        int prefillCount = Mathf.FloorToInt(50f / distanceBetween) - 1;
+        for (int i=0; i<prefillCount; i++) {
             preAddObjects(i);
             creationIdx++;
             if (creationIdx == 10) {

@@ -126,13 +126,13 @@ public class LevelCreator : MonoBehaviour {
 		createObjList ();
 
 		// obstacles
-		int no = 0;
+		int firstSlot = 0;
 		// The spawn z is 0 only before the first section is built. That first section skips its
 		// first two slots and gets no timetos.
 		if (spawnPositions [0].z == 0) {
-			no = 2;
+			firstSlot = 2;
 		}
-		for (int i = no; i < objectList.Length; i++) {
+		for (int i = firstSlot; i < objectList.Length; i++) {
 			// 0 = left, 1 = center, 2 = right, 3 = left-center, 4 = left-right, 5 = center-right
 			switch (objectList [i]) {
 			case 0:
@@ -162,10 +162,10 @@ public class LevelCreator : MonoBehaviour {
 		}
 
 		// timetos
-		if (no == 0) {
+		if (firstSlot == 0) {
 			createTimetoList();
 
-			for (int i = no; i < objectList.Length - 1; i++) {
+			for (int i = firstSlot; i < objectList.Length - 1; i++) {
 				// 0 = left, 1 = center, 2 = right, 3 = left-center, 4 = left-right, 5 = center-right
 				int posIdx0 = 0;
 				int posIdx1 = 0;
@@ -293,25 +293,25 @@ public class LevelCreator : MonoBehaviour {
 			timetoList [i] = 0;
 		}
 
-		int spiderCount = 0;
+		int cappedCount = 0;
 
 		// Spreads timetoNumber at random over the slots. A slot that hits the cap (2 at max level,
 		// 3 otherwise) is swapped to the end of the active range and no longer picked.
 		for (int i = 0; i < timetoNumber; i++) {
-			int id = Random.Range (0, timetoList.Length - spiderCount);		// length - 1
+			int id = Random.Range (0, timetoList.Length - cappedCount);		// length - 1
 			timetoList [id]++;
 
 			if (level == maxLevel) {		// at the max level, spawn maximum two timetos at same place
 				if (timetoList [id] == 2) {
-					timetoList [id] = timetoList [timetoList.Length - spiderCount - 1];		// length - 1
-					timetoList [timetoList.Length - spiderCount - 1] = 2;
-					spiderCount++;
+					timetoList [id] = timetoList [timetoList.Length - cappedCount - 1];		// length - 1
+					timetoList [timetoList.Length - cappedCount - 1] = 2;
+					cappedCount++;
 				}
 			} else {
 				if (timetoList [id] == 3) {
-					timetoList [id] = timetoList [timetoList.Length - spiderCount - 1];
-					timetoList [timetoList.Length - spiderCount - 1] = 3;
-					spiderCount++;
+					timetoList [id] = timetoList [timetoList.Length - cappedCount - 1];
+					timetoList [timetoList.Length - cappedCount - 1] = 3;
+					cappedCount++;
 				}
 			}
 		}

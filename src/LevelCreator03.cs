@@ -235,28 +235,28 @@ public class LevelCreator03 : MonoBehaviour
 	private void CreateObjList()
 	{
 		// Rounds up: 13 / 6.5 gives 2 rows, 16 / 6 would give 3.
-		int num = Mathf.FloorToInt(mLastLevelLength / obstacleDistance);
+		int rowCount = Mathf.FloorToInt(mLastLevelLength / obstacleDistance);
 		if (mLastLevelLength % obstacleDistance > 0f)
 		{
-			num++;
+			rowCount++;
 		}
-		mObjectList = new int[num];
-		int num2 = mLastPathIdx;
+		mObjectList = new int[rowCount];
+		int pathIdx = mLastPathIdx;
 		int oldPathIdx = mLastPathIdx;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < rowCount; i++)
 		{
 			// Types 0 and 1 force the open lane to change every row; type 2 keeps it the same
 			// through the whole section.
 			if (mLevelType < 2)
 			{
-				while (num2 == mLastPathIdx)
+				while (pathIdx == mLastPathIdx)
 				{
-					num2 = Random.Range(0, 3);
+					pathIdx = Random.Range(0, 3);
 				}
 			}
 			// Maps the open lane to the pair of blocked lanes: open 0 blocks 1 and 2 (5), open 1
 			// blocks 0 and 2 (4), open 2 blocks 0 and 1 (3).
-			switch (num2)
+			switch (pathIdx)
 			{
 				case 0:
 					mObjectList[i] = 5;
@@ -268,12 +268,12 @@ public class LevelCreator03 : MonoBehaviour
 					mObjectList[i] = 3;
 					break;
 			}
-			mLastPathIdx = num2;
+			mLastPathIdx = pathIdx;
 		}
 		// Extra single obstacles appear only above tier 2 and on half the sections.
 		if (Random.value > 0.5f && level > 2)
 		{
-			CreateExtraObjList(oldPathIdx, num2);
+			CreateExtraObjList(oldPathIdx, pathIdx);
 		}
 		else
 		{
@@ -283,11 +283,11 @@ public class LevelCreator03 : MonoBehaviour
 
 	private void AddObstacles(int posIdx, float zOffset)
 	{
-		int num = Random.Range(0, obstacleObjs.Length);
+		int objIdx = Random.Range(0, obstacleObjs.Length);
 		// create rock_0 
 		GameObject rockInstant = Instantiate(rock_0, spawnPositions[posIdx] - Vector3.up * 0.28f + Vector3.forward * zOffset, Quaternion.identity);
 		// create obstacle
-		GameObject obstacleInstant = Instantiate(obstacleObjs[num], Vector3.up * 0.28f, Quaternion.Euler(-90f, Random.Range(0f, 360f), 0f));
+		GameObject obstacleInstant = Instantiate(obstacleObjs[objIdx], Vector3.up * 0.28f, Quaternion.Euler(-90f, Random.Range(0f, 360f), 0f));
 		// set parent
 		rockInstant.transform.parent = parentTrans;
 		// worldPositionStays false keeps the obstacle at local offset 0.28 up on its rock rather
@@ -370,11 +370,11 @@ public class LevelCreator03 : MonoBehaviour
 	private void AddExtraObstacles()
 	{
 		// Start margin of 0.8 to 3.2 units; type 2 pushes it to 8 to 12.
-		float num = Random.Range(1, 5) * 0.8f;
-		float num2 = Random.Range(1, 5) * 0.8f;
+		float startMargin = Random.Range(1, 5) * 0.8f;
+		float endMargin = Random.Range(1, 5) * 0.8f;
 		if (mLevelType == 2)
 		{
-			num = Random.Range(10, 16) * 0.8f;
+			startMargin = Random.Range(10, 16) * 0.8f;
 		}
 		for (int i = 0; i < mExtraObjectList.Length; i++)
 		{
@@ -383,13 +383,13 @@ public class LevelCreator03 : MonoBehaviour
 				case 0:
 					// First extra obstacle at the margin, the second at nextLevelLength minus the
 					// end margin; this uses the already updated next length.
-					AddObstacles(0, num + mZOffset + i * (nextLevelLength - num - num2));
+					AddObstacles(0, startMargin + mZOffset + i * (nextLevelLength - startMargin - endMargin));
 					break;
 				case 1:
-					AddObstacles(1, num + mZOffset + i * (nextLevelLength - num - num2));
+					AddObstacles(1, startMargin + mZOffset + i * (nextLevelLength - startMargin - endMargin));
 					break;
 				case 2:
-					AddObstacles(2, num + mZOffset + i * (nextLevelLength - num - num2));
+					AddObstacles(2, startMargin + mZOffset + i * (nextLevelLength - startMargin - endMargin));
 					break;
 				case 3:
 					AddObstacles(0, mZOffset + (i + 1) * obstacleDistance);
@@ -419,7 +419,7 @@ public class LevelCreator03 : MonoBehaviour
 	public void ResetRiver()
 	{
 		// Runs as a coroutine so destroyed children are gone before the river is refilled.
-		base.StartCoroutine("ResetRiverSequence");
+		StartCoroutine("ResetRiverSequence");
 	}
 
 	private IEnumerator ResetRiverSequence()

@@ -27,23 +27,23 @@ public class NameController : MonoBehaviour {
 
 	public void SwitchName(string type)
 	{
-		int currType = 0;
-		int opType = 0;
+		int currIdx = 0;
+		int opIdx = 0;
 
 		if (type == "head")
 		{
-			currType = CharMenu.Instance.getHeadIdx();
-			opType = CharMenu.Instance.getButtIdx();
-			this.upperTitle.text = TinyLocalization.LocalizationManager.GetTranslation(this.skinItemList.headList[currType].nameKey).ToString();
+			currIdx = CharMenu.Instance.getHeadIdx();
+			opIdx = CharMenu.Instance.getButtIdx();
+			this.upperTitle.text = TinyLocalization.LocalizationManager.GetTranslation(this.skinItemList.headList[currIdx].nameKey).ToString();
 			// Matching head and tail indexes show one full-width title.
-			if (currType != opType)
+			if (currIdx != opIdx)
 			{
 				this.upperTitleHalf.SetActive(true);
 				// Index 0 for the other part hides the lower title.
-				if (opType != 0)
+				if (opIdx != 0)
 				{
 					this.lowerTitleHalf.SetActive(true);
-					this.lowerTitle.text = TinyLocalization.LocalizationManager.GetTranslation(this.skinItemList.tailList[opType].nameKey).ToString();
+					this.lowerTitle.text = TinyLocalization.LocalizationManager.GetTranslation(this.skinItemList.tailList[opIdx].nameKey).ToString();
 				}
 				else
 				{
@@ -60,16 +60,16 @@ public class NameController : MonoBehaviour {
 		}
 		else if (type == "tail")
 		{
-			currType = CharMenu.Instance.getButtIdx();
-			opType = CharMenu.Instance.getHeadIdx();
-			this.upperTitle.text = TinyLocalization.LocalizationManager.GetTranslation(this.skinItemList.tailList[currType].nameKey).ToString();
-			if (currType != opType)
+			currIdx = CharMenu.Instance.getButtIdx();
+			opIdx = CharMenu.Instance.getHeadIdx();
+			this.upperTitle.text = TinyLocalization.LocalizationManager.GetTranslation(this.skinItemList.tailList[currIdx].nameKey).ToString();
+			if (currIdx != opIdx)
 			{
 				this.upperTitleHalf.SetActive(true);
-				if (opType != 0)
+				if (opIdx != 0)
 				{
 					this.lowerTitleHalf.SetActive(true);
-					this.lowerTitle.text = TinyLocalization.LocalizationManager.GetTranslation(this.skinItemList.headList[opType].nameKey).ToString();
+					this.lowerTitle.text = TinyLocalization.LocalizationManager.GetTranslation(this.skinItemList.headList[opIdx].nameKey).ToString();
 				}
 				else
 				{

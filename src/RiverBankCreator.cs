@@ -275,11 +275,11 @@ public class RiverBankCreator : MonoBehaviour {
                     Vector3 rndom = GetSpawnPositionInRange(parentPosition, direction * -1, direction * 4, Random.Range(-0.1f, 0f));
                     if (rndom != Vector3.zero) {
                         int randNum = Random.Range(0, plumTrees.Length);
-                        GameObject willowTree = Instantiate(plumTrees[randNum], rndom, Quaternion.Euler(0, Random.Range(-180f, 180f), 0));
+                        GameObject plumTree = Instantiate(plumTrees[randNum], rndom, Quaternion.Euler(0, Random.Range(-180f, 180f), 0));
 
                         float finalScale = Mathf.Cos(Mathf.Min(Mathf.Abs(rndom.x) - 1.6f, 1) / 8 * Mathf.PI / 2);
-                        willowTree.transform.localScale = new Vector3(1, 1, 1) * Random.Range(0.35f, 0.6f) * finalScale;
-                        willowTree.transform.parent = parentPosition;
+                        plumTree.transform.localScale = new Vector3(1, 1, 1) * Random.Range(0.35f, 0.6f) * finalScale;
+                        plumTree.transform.parent = parentPosition;
                     }
                 }
             }

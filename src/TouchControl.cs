@@ -97,21 +97,21 @@ public class TouchControl : MonoBehaviour {
 
 		if (Input.touchCount > 0){
 			if(Input.GetTouch(0).phase == TouchPhase.Moved){
-				Vector2 newPos = Input.GetTouch(0).deltaPosition;
-				mDeltaXTotal += newPos.x;
+				Vector2 deltaPos = Input.GetTouch(0).deltaPosition;
+				mDeltaXTotal += deltaPos.x;
 
 				// Only downward, mostly vertical moves count, with |dy| over half of |dx|. A zero
 				// dx gives infinity, which passes.
-				if(newPos.y < 0 && Mathf.Abs(newPos.y)/Mathf.Abs(newPos.x) > 0.5f ){
+				if(deltaPos.y < 0 && Mathf.Abs(deltaPos.y)/Mathf.Abs(deltaPos.x) > 0.5f ){
 					if(mTouchLeft){
 						if(mLeftEnergy < maxEnergy){
 							// Unlike the mouse path, this add is not clamped, so energy can
 							// overshoot maxEnergy by one frame's gain.
-							mLeftEnergy = mLeftEnergy + Mathf.Abs(newPos.y) * mInputMultiplier * energyFillRatio * Time.deltaTime;
+							mLeftEnergy = mLeftEnergy + Mathf.Abs(deltaPos.y) * mInputMultiplier * energyFillRatio * Time.deltaTime;
 						}
 					}else{
 						if(mRightEnergy < maxEnergy){
-							mRightEnergy = mRightEnergy + Mathf.Abs(newPos.y) * mInputMultiplier * energyFillRatio * Time.deltaTime;
+							mRightEnergy = mRightEnergy + Mathf.Abs(deltaPos.y) * mInputMultiplier * energyFillRatio * Time.deltaTime;
 						}	
 					}
 				}
